@@ -1,0 +1,6 @@
+public enum MainMenuState
+{
+	InitialScreen,
+	HostGameScreen,
+	JoinGameScreen
+}

@@ -1,0 +1,8 @@
+public enum MouseClickState
+{
+	None,
+	LeftClick,
+	RightClick,
+	DoubleLeftClick,
+	DoubleRightClick
+}
