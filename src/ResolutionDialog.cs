@@ -77,6 +77,8 @@ public class ResolutionDialog : MonoBehaviour {
 
 		GUILayout.Space(20);
 
-		GUILayout.Button("Play in Pop up", GUILayout.Height(45));
+		if(GUILayout.Button("Play in Pop up", GUILayout.Height(45))) {
+			Application.LoadLevel(Application.loadedLevel + 1);
+		}
 	}
 }

@@ -20,9 +20,11 @@ namespace UnityEngine
 		static Vector2 offset;
 		static string lastLabel;
 
+		// The rectangle is recorded in screen pixels, through the groups and the matrix's scale.
 		internal static void Record (string kind, string text, Rect rect)
 		{
-			Engine.drawn.Add((kind, text, new Rect(rect.x + offset.x, rect.y + offset.y, rect.width, rect.height)));
+			float x = matrix[0, 0], y = matrix[1, 1];
+			Engine.drawn.Add((kind, text, new Rect(x * (rect.x + offset.x) + matrix[0, 3], y * (rect.y + offset.y) + matrix[1, 3], x * rect.width, y * rect.height)));
 		}
 
 		internal static bool Pressed (string text)

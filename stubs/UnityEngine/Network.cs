@@ -30,6 +30,7 @@ namespace UnityEngine
 				return NetworkConnectionError.CreateSocketOrThreadFailure;
 			}
 			isServer = true;
+			Engine.Show("Server listening on 127.0.0.1:" + listenPort);
 			Engine.Post("OnServerInitialized");
 			return NetworkConnectionError.NoError;
 		}

@@ -44,7 +44,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width, height;
+		public static int width = 1024, height = 768;
 		public static Resolution[] resolutions =
 		{
 			new Resolution { width = 800, height = 600, refreshRate = 60 },
