@@ -143,6 +143,12 @@ public static class Levels
 		eyeCandy.sailsBone = Child(ship, "Sails");
 		eyeCandy.fullPos = new Vector3(0, 0, 1);
 		ship.AddComponent<SafeZone>();
+		ship.AddComponent<MeshFilter>();
+		ship.AddComponent<Renderer>().material.color = new Color(1, 1, 1);
+		Trail trail = ship.AddComponent<Trail>();
+		trail.time = 2;
+		trail.minDistance = 1;
+		trail.vector = Vector3.right * 2;
 		GameObject hull = Child(ship, "Hull").gameObject;
 		hull.tag = "Hull";
 		hull.AddComponent<CapsuleCollider>().radius = 3;

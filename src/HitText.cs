@@ -23,9 +23,9 @@ public class HitText : MonoBehaviour
 		currentTime += Time.deltaTime;
 
 		Color color = renderer.material.color;
-		// Alpha follows the fifth power of elapsed time: with fadeOutTime 1, alpha is about 0.97
-		// at 0.5 s and 0 at 1 s.
-		float fraction = Mathf.Pow(currentTime, 5) / fadeOutTime;
+		// Alpha follows the fifth power of the elapsed fraction of fadeOutTime: about 0.97 halfway
+		// and 0 at the end.
+		float fraction = Mathf.Pow(currentTime / fadeOutTime, 5);
 		color.a = 1 - fraction;
 
 		transform.Translate(Vector3.up * Time.deltaTime * speed);

@@ -17,6 +17,14 @@ public class Minimap
 	private float halfSize;
 	private float range = 10;
 
+	public void Init (Rect rect, float size, Vector3[] islandPositions)
+	{
+		this.rect = rect;
+		this.size = size;
+		this.halfSize = size / 2;
+		this.islandPositions = islandPositions;
+	}
+
 	/// <summary>
 	/// Indicators are drawn inside the group, so their positions are relative to rect's corner.
 	/// </summary>

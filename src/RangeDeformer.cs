@@ -5,11 +5,11 @@ public class RangeDeformer {
     public float forwardMultiplier = 0.9f;
     public float baseMultiplier = 0.5f;
     /// <summary>
-    /// min is not used. The result is at least 10; when dot is 1 and the default multipliers apply,
-    /// the upper limit is 1.4 times range.
+    /// The result is at least min; when dot is 1 and the default multipliers apply, the upper limit
+    /// is 1.4 times range.
     /// </summary>
     public float DeformDistance(float dis, float min, float range, float dot)
     {
-        return Mathf.Clamp(dis, 10, forwardMultiplier * range + baseMultiplier * range * dot);
+        return Mathf.Clamp(dis, min, forwardMultiplier * range + baseMultiplier * range * dot);
     }
 }

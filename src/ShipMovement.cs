@@ -113,8 +113,8 @@ public class ShipMovement : MonoBehaviour {
 			
 			float originAngle = originEulerAngle.y; //To this that we can use
 			float destinationOfPointAngle = compass.eulerAngles.y;
-			// Raw Euler difference with no wrapping: 350 against 10 gives 340, not 20, so the ship
-			// accelerates slowly near north.
+			// Raw Euler difference with no wrapping: 350 against 10 gives 340, but the Abs below
+			// turns 340 into the same 0.889 as 20.
 			float deltaAngle = Mathf.Abs(originAngle - destinationOfPointAngle);
 			// Heading straight at the target gives 1, full acceleration. At 90 degrees off it
 			// gives 0.5.

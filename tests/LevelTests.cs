@@ -127,6 +127,7 @@ public class LevelTests : EngineTest
 
 		Frames(300);
 		Assert.Equal(ship.maxSpeed, ship.currentSpeed, 3);
+		Assert.NotEmpty(ship.GetComponent<MeshFilter>().mesh.triangles);
 		ship.StartSprint();
 		float sprintEnd = ship.sprintUntillTime;
 		Frames(30);
