@@ -28,7 +28,7 @@ while ((line = Console.ReadLine()) != null)
 		Run(2);
 		break;
 	case "wait":
-		Run((int)(float.Parse(rest) * 60));
+		Run((int)(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture) * 60));
 		break;
 	case "screen":
 		string[] size = rest.Split(' ');

@@ -91,11 +91,7 @@ namespace UnityEngine
 			set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
+		public Vector3 eulerAngles => rotation.eulerAngles;
 
 		public Vector3 forward => rotation * Vector3.forward;
 		public void Rotate (Vector3 eulerAngles) => localRotation = localRotation * Quaternion.Euler(eulerAngles);
