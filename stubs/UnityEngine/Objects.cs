@@ -125,9 +125,11 @@ namespace UnityEngine
 
 	public class Mesh
 	{
-		public Vector3[] vertices = new Vector3[0];
-		public Color[] colors = new Color[0];
-		public int[] triangles = new int[0];
+		public Vector3[] vertices;
+		public Color[] colors;
+		public int[] triangles;
+
+		public Mesh () => Clear();
 
 		public void Clear ()
 		{
