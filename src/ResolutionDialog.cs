@@ -17,10 +17,11 @@ public class ResolutionDialog : MonoBehaviour {
 	
 	void Start () {
 		resolutions = Screen.resolutions;
-		// -1 means nothing was saved, in which case the last entry is chosen.
+		// -1 means nothing was saved, in which case the last entry is chosen, as it is when the
+		// saved index is past the end of a shorter list.
 		selected = PlayerPrefs.GetInt("SelectedResolution", -1);
 
-		if(selected == -1)
+		if(selected == -1 || selected >= resolutions.Length)
 			selected = resolutions.Length-1;
 
 		// Outside the web players the dialog is skipped and the next scene loads immediately.

@@ -109,6 +109,13 @@ public class LevelTests : EngineTest
 		Assert.Equal("800 x 600", Engine.drawn.Find(drawn => drawn.kind == "Toggle on").text);
 		Click("Play in Pop up");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+
+		// An index saved with a longer list, e.g. on another monitor, picks the last entry.
+		PlayerPrefs.SetInt("SelectedResolution", 6);
+		Load("Resolution");
+		Click("Play in Full screen");
+		Assert.Equal(1080, Screen.height);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
 	[Fact]
