@@ -16,7 +16,7 @@ public class HullCollision : MonoBehaviour {
 			networkPrefabView = networkPrefab.networkView;
 			manager = networkPrefab.GetComponent<NetworkManager>();
 		}
-		safeZone = transform.gameObject.transform.root.GetComponent<SafeZone>();
+		safeZone = transform.root.GetComponent<SafeZone>();
 	}
 	
 	/// <summary>
@@ -33,13 +33,13 @@ public class HullCollision : MonoBehaviour {
 				Transform myRoot = this.transform.root;
 				Transform otherRoot = other.transform.root;
 				
-				ShipMovement m_myShipMovement = myRoot.GetComponent<ShipMovement>();
-				ShipMovement m_otherShipMovement = otherRoot.GetComponent<ShipMovement>();
+				ShipMovement myShipMovement = myRoot.GetComponent<ShipMovement>();
+				ShipMovement otherShipMovement = otherRoot.GetComponent<ShipMovement>();
 				
 				NetworkViewID otherViewID = other.transform.root.networkView.viewID;
 				
-				float[] speedAndTurning = m_myShipMovement.speedAndTurning;
-				float[] otherSpeedAndTurning = m_otherShipMovement.speedAndTurning;
+				float[] speedAndTurning = myShipMovement.speedAndTurning;
+				float[] otherSpeedAndTurning = otherShipMovement.speedAndTurning;
 				
 				// Sends position, rotation, last target, speed and turning, the full state a
 				// client needs to resume movement.
@@ -49,9 +49,9 @@ public class HullCollision : MonoBehaviour {
 			else if (other.tag == "SpawnIslandCollision")
 			{
 				Transform myRoot = this.transform.root;
-				ShipMovement m_myShipMovement = myRoot.GetComponent<ShipMovement>();
+				ShipMovement myShipMovement = myRoot.GetComponent<ShipMovement>();
 				
-				float[] speedAndTurning = m_myShipMovement.speedAndTurning;
+				float[] speedAndTurning = myShipMovement.speedAndTurning;
 				
 				networkPrefabView.RPC("GiveTransform", RPCMode.All, myViewID, myRoot.position, myRoot.rotation, manager.FindPlayerClass(myViewID).lastTarget, speedAndTurning[0], speedAndTurning[1]);
 			}
