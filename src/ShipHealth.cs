@@ -23,7 +23,7 @@ public class ShipHealth : MonoBehaviour {
 		particles.emit = true;
 		
 		//We need to invert the health and convert it into a float in order to get correct values.
-		float normalizedHealth = 1 - (float)this.currentHealth/(float)this.maxHealth;
+		float normalizedHealth = 1 - (float)this.currentHealth/this.maxHealth;
 		
 		float emission = this.maxEmission * normalizedHealth;
 		
