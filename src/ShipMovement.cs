@@ -100,8 +100,6 @@ public class ShipMovement : MonoBehaviour {
 	
 	Transform MoveShip(Transform origin,float delta, float multiplier)
 	{
-		// This is the same transform, not a copy, so MoveShip changes the ship directly.
-		Transform originalTransform = origin;
 		oldSpeed = currentSpeed;
 		Vector3 from = origin.position;
 		bool moveShip = Vector3.Distance(from, targetPosition) > minDistanceToTarget;
@@ -120,7 +118,7 @@ public class ShipMovement : MonoBehaviour {
 			// gives 0.5.
 			angleDotProduct = Mathf.Abs(1f - deltaAngle/180); 
 			angleDelta = Mathf.SmoothDampAngle(originAngle, destinationOfPointAngle, ref currentTurningSpeed,0.5f,turningSpeed, delta);
-			originalTransform.rotation = Quaternion.Euler(0,angleDelta,0);
+			origin.rotation = Quaternion.Euler(0,angleDelta,0);
 			currentSpeed += speed * multiplier * angleDotProduct * delta;
 			// The speed cap also scales with the sprint multiplier and collisionMultiplier.
 			currentSpeed = Mathf.Clamp(currentSpeed,0f, maxSpeed * collisionMultiplier * multiplier);
@@ -135,12 +133,12 @@ public class ShipMovement : MonoBehaviour {
 			currentTurningSpeed = 0f;
 		}
 			
-		Vector3 originalTransformPosition = origin.position;
+		Vector3 originPosition = origin.position;
 		// Height is flattened to 0, so ships stay on the water plane.
-		originalTransformPosition.y = 0f;
-		originalTransform.position = originalTransformPosition + origin.forward * currentSpeed * delta;
+		originPosition.y = 0f;
+		origin.position = originPosition + origin.forward * currentSpeed * delta;
 		
-		return originalTransform;
+		return origin;
 	}
 	
 	public void SetSpeedAndTurning (float newSpeed, float newTurningSpeed)
