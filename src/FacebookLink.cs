@@ -14,9 +14,9 @@ public class FacebookLink : MonoBehaviour
 	{
 		// Slides the texture down 100 pixels per second until its inset reaches zero or below.
 		if(guiTexture.pixelInset.y > 0) {
-		Rect temp = guiTexture.pixelInset;
-		temp.y -= Time.deltaTime * 100;
-		guiTexture.pixelInset = temp;
+		Rect inset = guiTexture.pixelInset;
+		inset.y -= Time.deltaTime * 100;
+		guiTexture.pixelInset = inset;
 		}
 	}
 	
