@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class MendTests : EngineTest
+public class HudAndEffectTests : EngineTest
 {
 	[Fact]
 	public void MinimapDrawsShipsAndIslandsInRangeRoundItsCentre ()
